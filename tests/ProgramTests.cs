@@ -12,6 +12,7 @@ namespace GifFlippingBookExe.Tests
    {
        static readonly string dir = Directory.CreateTempSubdirectory().FullName;
        static readonly MagickColor[] colors = { MagickColors.Red, MagickColors.Blue, MagickColors.Lime };
+       static readonly MethodInfo main = typeof(GifFlippingBookCreator).Assembly.EntryPoint;
 
        //Three images of other colors and sizes, written in reverse name order, and one of a refused format
        static ProgramTests()
@@ -24,8 +25,6 @@ namespace GifFlippingBookExe.Tests
            }
            new MagickImage(MagickColors.Red, 10, 10).Write(Path.Combine(dir, "f.tif"));
        }
-
-       static readonly MethodInfo main = typeof(GifFlippingBookCreator).Assembly.EntryPoint;
 
        //Runs Program's own Main
        static object Run(string color, string format, string option)
