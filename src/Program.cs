@@ -18,7 +18,7 @@ namespace GifFlippingBookExe
        //Argument 8: int Option: 1 => Directory Files, Choice : 2 => File Names
        //Argument 9: string Path of output file (File)
        //Argument 10: string Path temporary Folder to save Intermediate Files
-       //Argument 11: string (read but not used)
+       //Argument 11: string Name of the Intermediate Files
        static int Main(string[] args)
        {
            int length = args.Length;
@@ -58,7 +58,7 @@ namespace GifFlippingBookExe
            try
            {
                GifFlippingBookCreator gifCreator = new GifFlippingBookCreator();
-               gifCreator.CreateGifFlippingBook(GiphoHeight, GiphoWidth, FPS, color, Tolerence, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, "miniflipper");
+               gifCreator.CreateGifFlippingBook(GiphoHeight, GiphoWidth, FPS, color, Tolerence, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, miniFlipper);
                gifCreator = null;
                // The second collect and wait reclaim objects whose finalizers ran in the first
                // pass, so resources held by the creator are released before the process returns.

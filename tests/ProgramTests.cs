@@ -49,7 +49,7 @@ namespace GifFlippingBookExe.Tests
            Assert.All(frames, f => Assert.Equal((300u, 200u, 10u), (f.Width, f.Height, f.AnimationDelay)));
            Assert.Equal(colors, frames.Select(f => f.GetPixels().GetPixel(150, 100).ToColor()));
            Assert.Equal(MagickColors.White, frames[0].GetPixels().GetPixel(0, 0).ToColor());
-           Assert.True(File.Exists(Path.Combine(dir, "tmp", "miniflipper2.png")));
+           Assert.True(File.Exists(Path.Combine(dir, "tmp", "x2.png")));
            Assert.Equal(colors.Reverse(), Book(".png", "1").Select(f => f.GetPixels().GetPixel(150, 100).ToColor()));
        }
 
