@@ -21,10 +21,9 @@ namespace GifFlippingBookExe
        //Argument 11: string Name of the Intermediate Files
        static int Main(string[] args)
        {
-           int length = args.Length;
            // Exactly eleven arguments are required, the last included, so a missing or extra one
            // returns -1 before anything is parsed.
-           if (length != 11)
+           if (args.Length != 11)
            {
                Console.WriteLine("Invalid number of parameters");
                return -1;
