@@ -37,7 +37,7 @@ namespace GifFlippingBookExe
            //The background color of the gif file; valid colors: red, white, black
            string color = args[3];
            //The quality of the gif file
-           int Tolerence = Convert.ToInt32(args[4]);
+           int Tolerance = Convert.ToInt32(args[4]);
            //Path of the directory where the input images are
            string PathOfDirectory = args[5];
            //Format of the images given as inputs
@@ -57,7 +57,7 @@ namespace GifFlippingBookExe
            try
            {
                GifFlippingBookCreator gifCreator = new GifFlippingBookCreator();
-               gifCreator.CreateGifFlippingBook(GiphoHeight, GiphoWidth, FPS, color, Tolerence, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, miniFlipper);
+               gifCreator.CreateGifFlippingBook(GiphoHeight, GiphoWidth, FPS, color, Tolerance, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, miniFlipper);
                gifCreator = null;
                // The second collect and wait reclaim objects whose finalizers ran in the first
                // pass, so resources held by the creator are released before the process returns.
