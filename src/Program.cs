@@ -8,8 +8,8 @@ namespace GifFlippingBookExe
    class Program
    {
        //INPUTS
-       //Argument 1: int GiphoHeight
-       //Argument 2: int GiphoWidth
+       //Argument 1: int GifHeight
+       //Argument 2: int GifWidth
        //Argument 3: double Frame Per Second
        //Argument 4: string Frame background color ('Red', 'Black', 'White' valid colors)
        //Argument 5: int Tolerance
@@ -29,9 +29,9 @@ namespace GifFlippingBookExe
                return -1;
            }
            //The height of the gif file
-           int GiphoHeight = Convert.ToInt32(args[0]);
+           int GifHeight = Convert.ToInt32(args[0]);
            //The width of the gif file
-           int GiphoWidth = Convert.ToInt32(args[1]);
+           int GifWidth = Convert.ToInt32(args[1]);
            //The frame rate per second
            double FPS = Convert.ToDouble(args[2]);
            //The background color of the gif file; valid colors: red, white, black
@@ -57,7 +57,7 @@ namespace GifFlippingBookExe
            try
            {
                GifFlippingBookCreator gifCreator = new GifFlippingBookCreator();
-               gifCreator.CreateGifFlippingBook(GiphoHeight, GiphoWidth, FPS, color, Tolerance, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, miniFlipper);
+               gifCreator.CreateGifFlippingBook(GifHeight, GifWidth, FPS, color, Tolerance, PathOfDirectory, format, Option, PathToSaveTo, pathToTmpFolder, miniFlipper);
                gifCreator = null;
                // The second collect and wait reclaim objects whose finalizers ran in the first
                // pass, so resources held by the creator are released before the process returns.
